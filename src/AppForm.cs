@@ -270,7 +270,7 @@ namespace eLibrary
                     this.TitleListScreen.Controls.Remove(tli);
                     this._tilteDataTable.Rows.Remove(row);
                     this._tilteDataTable.flush();
-                    this.labelNoData.Visible = this.TitleListScreen.Controls.Count <= 1;
+                    this.labelNoData.Visible = this.TitleListScreen.Controls.Count <= 2;
                 }
             }
         }
@@ -324,9 +324,9 @@ namespace eLibrary
         {
             try
             {
-                string baseDir = Path.GetFullPath(AppConfig.CacheDirectory + "\\");
-                if (!baseDir.EndsWith("\\")) baseDir += "\\";
-                string fullPath = Path.GetFullPath(path).TrimEnd('\\');
+                string baseDir = Path.GetFullPath(AppConfig.CacheDirectory + Path.DirectorySeparatorChar);
+                if (!baseDir.EndsWith(Path.DirectorySeparatorChar.ToString())) baseDir += Path.DirectorySeparatorChar;
+                string fullPath = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar);
                 return fullPath.Length >= baseDir.Length
                     && fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
             }

@@ -122,6 +122,18 @@ namespace eLibrary.Classes
         }
 
         /// <summary>
+        /// Creates a table of type T and loads it from &lt;folder&gt;/&lt;tableName&gt;.xdb.
+        /// </summary>
+        protected static T load<T>(string tableName, string folder) where T : SerializedDataTable, new()
+        {
+            T table = new T();
+            table.DefaultFileLocation = folder;
+            table.TableName = tableName;
+            table.read();
+            return table;
+        }
+
+        /// <summary>
         /// Adds a DataRow to the Table.
         /// </summary>
         /// <returns>Returns the row count</returns>
