@@ -180,8 +180,8 @@ namespace eLibrary
                     _download = null;
                     RemoveDownloadRow().flush();
                     ItemType = TitleListItemType.DOWNLOADED;
-                    ShowThumbNail();
                     RaiseEvent(TitleListItemEvent.TYPE_CHANGED);
+                    ShowThumbNail();
                     break;
             }
         }
@@ -209,14 +209,18 @@ namespace eLibrary
         private void ShowThumbNail()
         {
             string thumbFile = Path.Combine(AppConfig.CacheDirectory, RootDirectory ?? "", ThumbNailImageLocation ?? "");
-            if (!File.Exists(thumbFile))
+            pictureBoxThumb.Image = Properties.Resources.nothumb;
+            if (!File.Exists(thumbFile)) return;
+            try
             {
-                pictureBoxThumb.Image = Properties.Resources.nothumb;
-                return;
+                using (FileStream stream = File.OpenRead(thumbFile))
+                using (Image image = Image.FromStream(stream))
+                    pictureBoxThumb.Image = new Bitmap(image);
             }
-            using (FileStream stream = File.OpenRead(thumbFile))
-            using (Image image = Image.FromStream(stream))
-                pictureBoxThumb.Image = new Bitmap(image);
+            catch (ArgumentException)
+            {
+                // A thumbnail that isn't an image leaves the nothumb image in place.
+            }
         }
 
         private void RaiseEvent(TitleListItemEvent type)

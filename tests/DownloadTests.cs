@@ -1,0 +1,111 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using eLibrary.Classes;
+using Xunit;
+
+namespace eLibrary.Tests
+{
+    public class DownloadTests : ProgramTest
+    {
+        private TitleListItem AddTitle(AppForm app, string id)
+        {
+            AddNew(id);
+            Click(app, "buttonAddNew");
+            Until(() => Items(app).Any(i => i.TitleId == id), "the new item");
+            return Items(app).Single(i => i.TitleId == id);
+        }
+
+        private void AssertSameFiles(string id)
+        {
+            string[] expected = Directory.GetFiles(Path.Combine(Catalog, id)).Select(Path.GetFileName).Where(f => f != "title.txt").OrderBy(f => f).ToArray();
+            string cache = Path.Combine(AppConfig.CacheDirectory, id);
+            Assert.Equal(expected, Directory.GetFiles(cache).Select(Path.GetFileName).OrderBy(f => f));
+            foreach (string file in expected)
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Catalog, id, file)), File.ReadAllBytes(Path.Combine(cache, file)));
+        }
+
+        private static TitleListItem.TitleListItemType SavedState(string id)
+        {
+            TitleDataTable titles = TitleDataTable.getInstance("ttitles", AppConfig.DataDirectory);
+            return (TitleListItem.TitleListItemType)(short)titles.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["titleId"] == id)["state"];
+        }
+
+        private static int DownloadRows()
+        {
+            return DownloadsDataTable.getInstance("tdownloads", AppConfig.DataDirectory).Rows.Count;
+        }
+
+        [Fact]
+        public void DownloadFetchesEveryFileAndTheTitleBecomesPlayable()
+        {
+            CatalogTitle("DL1", "Two Files", "game.iso", "game.iso", "start.exe", "thumb.jpg");
+            AppForm app = new AppForm();
+            TitleListItem item = AddTitle(app, "DL1");
+            Assert.Equal(1, DownloadRows());
+
+            Click(item, "buttonDownload");
+            Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
+
+            AssertSameFiles("DL1");
+            Assert.Equal(100, Field<ProgressBar>(item, "progressBarDownload").Value);
+            Assert.Equal(TitleListItem.TitleListItemType.DOWNLOADED, SavedState("DL1"));
+            Assert.Equal(0, DownloadRows());
+            Assert.True(Field<Button>(item, "buttonLaunch").Visible);
+            Assert.False(Field<Button>(item, "buttonDownload").Visible);
+            app.Dispose();
+
+            Assert.Equal(TitleListItem.TitleListItemType.DOWNLOADED, Items(new AppForm()).Single().ItemType);
+        }
+
+        [Fact]
+        public void PausedDownloadStartsAgain()
+        {
+            CatalogTitle("DL2", "Paused", "game.iso", "game.iso", "data.bin");
+            AppForm app = new AppForm();
+            TitleListItem item = AddTitle(app, "DL2");
+
+            Click(item, "buttonDownload");
+            Click(item, "buttonDownload");
+            Assert.Equal("Paused", Status(item));
+            for (int i = 0; i < 20; i++) Application.DoEvents();
+            Assert.Equal(TitleListItem.TitleListItemType.DOWNLOAD, item.ItemType);
+
+            Click(item, "buttonDownload");
+            Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
+            AssertSameFiles("DL2");
+        }
+
+        [Fact]
+        public void UnfinishedDownloadStartsAfterARestart()
+        {
+            CatalogTitle("DL3", "Later", "game.iso", "game.iso");
+            AddTitle(new AppForm(), "DL3").FindForm().Dispose();
+
+            AppForm app = new AppForm();
+            TitleListItem item = Items(app).Single();
+            Click(item, "buttonDownload");
+            Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
+            AssertSameFiles("DL3");
+            Assert.Equal(TitleListItem.TitleListItemType.DOWNLOADED, SavedState("DL3"));
+        }
+
+        [Fact]
+        public void FileMissingOnTheServerShowsItsErrorAndCanBeRetried()
+        {
+            CatalogTitle("DL4", "Broken", "game.iso", "a.bin", "game.iso");
+            AppForm app = new AppForm();
+            TitleListItem item = AddTitle(app, "DL4");
+            File.Move(Path.Combine(Catalog, "DL4", "game.iso"), Path.Combine(Catalog, "game.iso"));
+
+            Click(item, "buttonDownload");
+            Until(() => Status(item) == "Not Found.", "the error");
+            Assert.Equal(TitleListItem.TitleListItemType.DOWNLOAD, item.ItemType);
+            Assert.Equal(1, DownloadRows());
+
+            File.Move(Path.Combine(Catalog, "game.iso"), Path.Combine(Catalog, "DL4", "game.iso"));
+            Click(item, "buttonDownload");
+            Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
+        }
+    }
+}
