@@ -68,6 +68,7 @@ namespace eLibrary
             // 
             // textBoxFeedback
             // 
+            this.textBoxFeedback.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.textBoxFeedback.Location = new Point(4, 4);
             this.textBoxFeedback.Multiline = true;
             this.textBoxFeedback.Name = "textBoxFeedback";
@@ -75,6 +76,7 @@ namespace eLibrary
             // 
             // buttonSend
             // 
+            this.buttonSend.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.buttonSend.Location = new Point(254, 64);
             this.buttonSend.Name = "buttonSend";
             this.buttonSend.Size = new Size(65, 25);
@@ -84,6 +86,7 @@ namespace eLibrary
             // labelStatus
             // 
             this.labelStatus.ForeColor = Color.SlateGray;
+            this.labelStatus.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.labelStatus.Location = new Point(4, 64);
             this.labelStatus.Name = "labelStatus";
             this.labelStatus.Size = new Size(246, 28);

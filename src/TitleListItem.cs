@@ -336,19 +336,19 @@ namespace eLibrary
             this.panelButtons.Dock = DockStyle.Right;
             this.panelButtons.FlowDirection = FlowDirection.RightToLeft;
             this.panelButtons.Padding = new Padding(0, 25, 0, 0);
-            this.panelButtons.Size = new Size(400, 95);
+            this.panelButtons.Size = new Size(370, 95);
             this.panelButtons.Controls.AddRange(new Control[] { buttonDelete, buttonMount, buttonExplore, buttonLaunch, buttonDownload });
             // 
             // TitleListItem
             // 
             this.BackColor = Color.White;
-            this.Controls.Add(this.panelButtons);
             this.Controls.Add(this.pictureBoxThumb);
             this.Controls.Add(this.labelTitle);
             this.Controls.Add(this.labelDisplayText);
             this.Controls.Add(this.labelSize);
             this.Controls.Add(this.labelStatus);
             this.Controls.Add(this.progressBarDownload);
+            this.Controls.Add(this.panelButtons);
             this.Dock = DockStyle.Top;
             this.ForeColor = Color.FromArgb(21, 69, 93);
             this.Name = "TitleListItem";
