@@ -105,6 +105,22 @@ namespace eLibrary
         }
 
         /// <summary>
+        /// Hands each state change to show on owner's thread, with the state it had when it was
+        /// raised (a later change may replace it before show runs).
+        /// </summary>
+        public void ShowStateChangesOn(Control owner, Action<Download, State> show)
+        {
+            DownloadStateChanged += delegate
+            {
+                State state = CurrentState;
+                if (owner.InvokeRequired)
+                    owner.BeginInvoke(show, this, state);
+                else
+                    show(this, state);
+            };
+        }
+
+        /// <summary>
         /// Resets the running byte total, then starts the first queued item; the single Url is used
         /// only when the queue is empty or was never created.
         /// </summary>

@@ -29,18 +29,8 @@ namespace eLibrary
             buttonSend.Enabled = false;
             labelStatus.Text = "Sending...";
             Download send = new Download("http://www.beldebex.example/infinity/feedback.php?message=" + Uri.EscapeDataString(text));
-            send.DownloadStateChanged += OnDownloadStateChanged;
+            send.ShowStateChangesOn(this, ShowResult);
             send.Start();
-        }
-
-        private void OnDownloadStateChanged(object sender, EventArgs e)
-        {
-            Download download = (Download)sender;
-            Download.State state = download.CurrentState;
-            if (this.InvokeRequired)
-                this.BeginInvoke(new Action<Download, Download.State>(ShowResult), download, state);
-            else
-                ShowResult(download, state);
         }
 
         private void ShowResult(Download download, Download.State state)

@@ -143,21 +143,11 @@ namespace eLibrary
                 string localFile = Path.Combine(contentDir, Path.GetFileName(new Uri(url).LocalPath));
                 _download.AddToDownloadQueue(new DownloadDetails(url, localFile, Download.DownloadType.File));
             }
-            _download.DownloadStateChanged += OnDownloadStateChanged;
+            _download.ShowStateChangesOn(this, ShowDownloadState);
             SetDownloadButton(Properties.Resources.pause_golden_16, "Pause");
             progressBarDownload.Value = 0;
             labelStatus.Text = "Starting, please wait...";
             _download.Start();
-        }
-
-        private void OnDownloadStateChanged(object sender, EventArgs e)
-        {
-            Download download = (Download)sender;
-            Download.State state = download.CurrentState;
-            if (this.InvokeRequired)
-                this.BeginInvoke(new Action<Download, Download.State>(ShowDownloadState), download, state);
-            else
-                ShowDownloadState(download, state);
         }
 
         private void ShowDownloadState(Download download, Download.State state)

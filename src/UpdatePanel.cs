@@ -24,18 +24,8 @@ namespace eLibrary
             buttonCheck.Enabled = false;
             labelStatus.Text = "Checking for updates...";
             Download check = new Download("http://www.beldebex.example/infinity/version.php");
-            check.DownloadStateChanged += OnDownloadStateChanged;
+            check.ShowStateChangesOn(this, ShowResult);
             check.Start();
-        }
-
-        private void OnDownloadStateChanged(object sender, EventArgs e)
-        {
-            Download download = (Download)sender;
-            Download.State state = download.CurrentState;
-            if (this.InvokeRequired)
-                this.BeginInvoke(new Action<Download, Download.State>(ShowResult), download, state);
-            else
-                ShowResult(download, state);
         }
 
         private void ShowResult(Download download, Download.State state)
