@@ -357,7 +357,7 @@ namespace eLibrary
                             }
                             break;
                         case TitleListItem.TitleListItemEvent.EXPLORE_DIR:
-                            System.Diagnostics.Process.Start(_lastUsedDriveMapping.MountPoint);
+                            ExploreDir(_lastUsedDriveMapping.MountPoint);
                             break;
                         case TitleListItem.TitleListItemEvent.MOUNT_ONLY:                            
                             break;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -72,11 +72,31 @@ namespace eLibrary.Tests
             Assert.Equal(DriveUtils.DriveUtilsEventCode.MOUNT_SUCCESS, events.Single().eventCode);
             Assert.Equal(Path.GetFullPath(dir), Field<DriveLetterMapping>(app, "_lastUsedDriveMapping").MountPoint);
 
-            // Process.Start opens the folder with the desktop's file manager; where there is none (as
-            // under Xvfb here) it throws on the mounted folder.
-            Exception opened = Record.Exception(() => Click(Item(app, "ISO2"), "buttonExplore"));
-            Assert.Equal(2, events.Count);
-            Assert.True(opened == null || (opened is Win32Exception && opened.StackTrace.Contains("onDriveUtilsEvent")), opened?.ToString());
+            // stubs/explorer hands the folder to xdg-open, here one that writes down its argument.
+            string bin = Path.Combine(Catalog, "..", "bin");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/opened\"\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(bin, "xdg-open") + "\"").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
+            List<string> errors = new List<string>();
+            try
+            {
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + stubs + ":" + path);
+                Click(Item(app, "ISO2"), "buttonExplore");
+                Assert.Equal(2, events.Count);
+                Assert.Equal(Path.GetFullPath(dir), File.ReadAllText(Path.Combine(bin, "opened")).Trim());
+                Assert.Equal(FormWindowState.Normal, app.WindowState);
+
+                Environment.SetEnvironmentVariable("PATH", path);
+                Answer("Start Error", DialogResult.OK, errors);
+                Click(Item(app, "ISO2"), "buttonExplore");
+                Assert.Single(errors);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
 
         [Fact]
