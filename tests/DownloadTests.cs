@@ -1,5 +1,7 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using eLibrary.Classes;
 using Xunit;
@@ -61,19 +63,42 @@ namespace eLibrary.Tests
         [Fact]
         public void PausedDownloadStartsAgain()
         {
-            CatalogTitle("DL2", "Paused", "game.iso", "game.iso", "data.bin");
-            AppForm app = new AppForm();
-            TitleListItem item = AddTitle(app, "DL2");
+            CatalogTitle("DL2", "Paused", "game.iso");
+            // Large enough to be still coming when the pause lands, so the server sees the client go.
+            byte[] image = new byte[100 << 20];
+            for (int i = 0; i < image.Length; i++) image[i] = (byte)(i * 7);
+            File.WriteAllBytes(Path.Combine(Catalog, "DL2", "game.iso"), image);
+            // The title server started as its users start it, so that a failure on one of its threads ends it.
+            Process server = Process.Start(new ProcessStartInfo(typeof(TitleServer.TitleServer).Assembly.Location, "0 \"" + Catalog + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            WebRequest.DefaultWebProxy = new WebProxy("http://" + server.StandardOutput.ReadLine().Split(' ', ',')[3]);
+            try
+            {
+                AppForm app = new AppForm();
+                TitleListItem item = AddTitle(app, "DL2");
 
-            Click(item, "buttonDownload");
-            Click(item, "buttonDownload");
-            Assert.Equal("Paused", Status(item));
-            for (int i = 0; i < 20; i++) Application.DoEvents();
-            Assert.Equal(TitleListItem.TitleListItemType.DOWNLOAD, item.ItemType);
+                // Pauses at the first progress above 0, by a click queued behind it while the file is still coming.
+                bool pauseQueued = false;
+                Field<Label>(item, "labelStatus").TextChanged += (sender, e) =>
+                {
+                    if (pauseQueued || Field<ProgressBar>(item, "progressBarDownload").Value == 0) return;
+                    pauseQueued = true;
+                    item.BeginInvoke((MethodInvoker)(() => Click(item, "buttonDownload")));
+                };
+                Click(item, "buttonDownload");
+                Until(() => Status(item) == "Paused", "the pause");
+                for (int i = 0; i < 20; i++) Application.DoEvents();
+                Assert.Equal(TitleListItem.TitleListItemType.DOWNLOAD, item.ItemType);
 
-            Click(item, "buttonDownload");
-            Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
-            AssertSameFiles("DL2");
+                Click(item, "buttonDownload");
+                Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
+                AssertSameFiles("DL2");
+                Assert.False(server.HasExited);
+            }
+            finally
+            {
+                if (!server.HasExited) server.Kill();
+            }
         }
 
         [Fact]

@@ -87,6 +87,10 @@ namespace TitleServer
                 {
                     Answer(stream, url);
                 }
+                catch (IOException)
+                {
+                    // The client went away (a paused download): drop the connection.
+                }
                 catch (Exception err)
                 {
                     Respond(stream, 500, "Server error", Encoding.UTF8.GetBytes(err.Message));
