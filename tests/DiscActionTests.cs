@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -75,8 +74,7 @@ namespace eLibrary.Tests
             // stubs/explorer hands the folder to xdg-open, here one that writes down its argument.
             string bin = Path.Combine(Catalog, "..", "bin");
             Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/opened\"\n");
-            Process.Start("chmod", "+x \"" + Path.Combine(bin, "xdg-open") + "\"").WaitForExit();
+            Executable(Path.Combine(bin, "xdg-open"), "opened");
             string path = Environment.GetEnvironmentVariable("PATH");
             string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
             List<string> errors = new List<string>();

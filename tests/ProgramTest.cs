@@ -169,10 +169,10 @@ namespace eLibrary.Tests
             return folder;
         }
 
-        /// <summary>An executable that writes a marker file beside itself when it runs.</summary>
+        /// <summary>An executable that writes its first argument into a marker file beside itself when it runs.</summary>
         protected static void Executable(string path, string marker)
         {
-            File.WriteAllText(path, "#!/bin/sh\necho ran > \"$(dirname \"$0\")/" + marker + "\"\n");
+            File.WriteAllText(path, "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/" + marker + "\"\n");
             Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
         }
     }
