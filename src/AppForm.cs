@@ -436,9 +436,13 @@ namespace eLibrary
                     break;
                 case Download.State.Canceled:
                     this.ShowPanelDownloadInfo(false);
+                    detailsQuery.DownloadStateChanged -= OnDownloadStateChange;
+                    detailsQuery.Dispose();
                     break;
                 case Download.State.Error:
                     this.ShowPanelDownloadInfo(false);
+                    detailsQuery.DownloadStateChanged -= OnDownloadStateChange;
+                    detailsQuery.Dispose();
                     MessageBox.Show(detailsQuery.MessageText, "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     break;
             }
@@ -469,6 +473,7 @@ namespace eLibrary
                 this.WindowState = FormWindowState.Minimized;
                 process.WaitForExit();
                 this.WindowState = FormWindowState.Normal;
+                process.Dispose();
             }
             catch (Exception ex)
             {
@@ -492,6 +497,7 @@ namespace eLibrary
                 this.WindowState = FormWindowState.Minimized;
                 process.WaitForExit();
                 this.WindowState = FormWindowState.Normal;
+                process.Dispose();
             }
             catch (Exception ex)
             {

@@ -138,8 +138,8 @@ namespace eLibrary
         }
 
         /// <summary>
-        /// The queue is started here only when this item is the first one in an empty list; later
-        /// items wait for the completion handler to pop them.
+        /// The queue is started here only when this item is the first one in an empty list and no
+        /// item is running; later items wait for the completion handler to pop them.
         /// </summary>
         public void AddToDownloadQueue(DownloadDetails details, bool autoStart = false)
         {
@@ -148,7 +148,7 @@ namespace eLibrary
 
             _downloadList.Add(details);
 
-            if (_downloadList.Count == 1 && autoStart)
+            if (_downloadList.Count == 1 && autoStart && !IsBusy)
                 StartQueue();
         }
 
@@ -189,9 +189,8 @@ namespace eLibrary
 
 
         /// <summary>
-        /// One web client is shared by every item. Handlers are attached only when the client is
-        /// first created, so the events it raises depend on the type of the first item started on
-        /// it.
+        /// One web client is shared by every item of a type. Handlers are attached only when the
+        /// client is created, so an item of another type closes it and starts on a new one.
         /// </summary>
         public void Create(string dlUrl, string dlLocalFileName, DownloadType dlType)
         {
@@ -204,10 +203,12 @@ namespace eLibrary
                 else
                     throw new Exception("Cannot create Uri for " + dlUrl);
 
+                if (_webClient != null && downloadType != dlType)
+                    closeWebclient();
+
                 downloadType = dlType;
-                // From here on Url holds only the path part of the address, without scheme or
-                // host.
-                Url = uri.AbsolutePath;
+                // From here on Url holds the whole address of the item last started.
+                Url = uri.AbsoluteUri;
                 FileLocation = "";
 
                 switch (downloadType)
@@ -304,6 +305,10 @@ namespace eLibrary
                     return;
                 }
 
+                // Any other failure, such as a file cut off after its response came, is rethrown too.
+                if (e.Error != null)
+                    throw e.Error;
+
                 if (downloadType == DownloadType.String)
                 {
                     DownloadStringCompletedEventArgs stringArgs = e as DownloadStringCompletedEventArgs;
@@ -352,6 +357,7 @@ namespace eLibrary
                 }
 
                 MessageText = errMessage;
+                closeWebclient();
                 CurrentState = State.Error;
             }
         }
@@ -367,7 +373,7 @@ namespace eLibrary
                     _webClient.DownloadFileCompleted -= new AsyncCompletedEventHandler(OnDownloadCompleted);
                 }
                 else
-                    _webClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler(OnDownloadCompleted);
+                    _webClient.DownloadStringCompleted -= new DownloadStringCompletedEventHandler(OnDownloadCompleted);
 
                 _webClient.Dispose();
                 _webClient = null;
@@ -408,6 +414,7 @@ namespace eLibrary
         public void Dispose()
         {
             Logger.Log("Download " + Tag.ToString() + MyHash + " Disposed");
+            closeWebclient();
         }
         #endregion
     }

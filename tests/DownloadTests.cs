@@ -88,6 +88,8 @@ namespace eLibrary.Tests
                 Click(item, "buttonDownload");
                 Until(() => Status(item) == "Paused", "the pause");
                 for (int i = 0; i < 20; i++) Application.DoEvents();
+                // The paused transfer lets its file go on a thread of its own; Start comes once it has.
+                Until(() => { try { File.Open(Path.Combine(AppConfig.CacheDirectory, "DL2", "game.iso"), FileMode.Open, FileAccess.Write).Dispose(); return true; } catch (IOException) { return false; } }, "the file");
                 Assert.Equal(TitleListItem.TitleListItemType.DOWNLOAD, item.ItemType);
 
                 Click(item, "buttonDownload");
@@ -129,6 +131,13 @@ namespace eLibrary.Tests
             Assert.Equal(1, DownloadRows());
 
             File.Move(Path.Combine(Catalog, "game.iso"), Path.Combine(Catalog, "DL4", "game.iso"));
+            // A file that can't be written, as one still held by a paused transfer, fails the download too.
+            using (File.Open(Path.Combine(AppConfig.CacheDirectory, "DL4", "game.iso"), FileMode.Create, FileAccess.Write, FileShare.Read))
+            {
+                Click(item, "buttonDownload");
+                Until(() => Field<Button>(item, "buttonDownload").Text == "Retry", "the error");
+                Assert.Equal(TitleListItem.TitleListItemType.DOWNLOAD, item.ItemType);
+            }
             Click(item, "buttonDownload");
             Until(() => item.ItemType == TitleListItem.TitleListItemType.DOWNLOADED, "the download");
         }

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using eLibrary.Classes;
 using LTR.IO;
 using Xunit;
 
@@ -19,12 +20,17 @@ namespace eLibrary.Tests
 
             SavedTitle("AAA1", "AAA1", "a.iso");
             SavedTitle("BBB2", "BBB2", "b.exe");
+            // A row kept with no state is listed as a title still to download.
+            TitleDataTable titles = TitleDataTable.getInstance("ttitles", AppConfig.DataDirectory);
+            titles.Rows[1]["state"] = System.DBNull.Value;
+            titles.flush();
             AppForm app = new AppForm();
 
             Assert.True(app.Visible);
             Assert.Equal(FormBorderStyle.None, app.FormBorderStyle);
             Assert.Equal(new[] { "Title AAA1", "Title BBB2" }, Items(app).Select(i => i.TitleName).OrderBy(n => n));
-            Assert.All(Items(app), i => Assert.Equal(TitleListItem.TitleListItemType.DOWNLOADED, i.ItemType));
+            Assert.Equal(new[] { TitleListItem.TitleListItemType.DOWNLOADED, TitleListItem.TitleListItemType.DOWNLOAD },
+                Items(app).OrderBy(i => i.TitleName).Select(i => i.ItemType).ToArray());
             Assert.False(NoDataShown(app));
         }
 

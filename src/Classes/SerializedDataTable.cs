@@ -52,8 +52,9 @@ namespace eLibrary.Classes
     {
 
         /// <summary>
-        /// A DBNull value becomes 0 for Int32, Single and Int64, false for Boolean and an empty
-        /// string for String. Any other value goes through Convert.ChangeType.
+        /// A DBNull value becomes 0 for Int32, Single and Int64, false for Boolean, an empty
+        /// string for String and the default for any other value type. Any other value goes
+        /// through Convert.ChangeType.
         /// </summary>
         public static T CheckDbNull<T>(object val)
         {
@@ -65,6 +66,8 @@ namespace eLibrary.Classes
                 return (T)Convert.ChangeType(false, typeof(T));
             else if(typeof(T) == typeof(string))
                 return (T)Convert.ChangeType("", typeof(T));
+            else if (typeof(T).IsValueType)
+                return default(T);
 
             return (T)Convert.ChangeType("",typeof(object)); 
         }
@@ -222,8 +225,10 @@ namespace eLibrary.Classes
                         // always has a file to open.
                         flush();
                     }
+                    // The rows in memory are dropped, so the table holds the file's rows alone.
                     // Notifications, index upkeep and constraints are suspended while the file
                     // loads.
+                    this.Clear();
                     this.BeginLoadData();
                     this.ReadXml(FileLocation);
                     this.EndLoadData();
@@ -234,7 +239,8 @@ namespace eLibrary.Classes
             catch (Exception)
             {
                 // Any failure, including a missing or malformed file, returns false and leaves
-                // canAcceptChanges set to true.
+                // canAcceptChanges set to true. A load the failure broke off is ended.
+                this.EndLoadData();
                 canAcceptChanges = true;
                 return false;
             }
