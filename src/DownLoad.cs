@@ -305,7 +305,7 @@ namespace eLibrary
                     return;
                 }
 
-                // Any other failure, such as a file cut off after its response came, is rethrown too.
+                // Any other failure, such as a local file that can't be written, is rethrown too.
                 if (e.Error != null)
                     throw e.Error;
 
