@@ -66,7 +66,7 @@ namespace eLibrary
         private Download _detailsQuery;
 
         private DownloadsDataTable _downloadsTable;
-        private TitleDataTable _tilteDataTable;
+        private TitleDataTable _titleDataTable;
         private DriveLetterMapping _lastUsedDriveMapping;
         private TitleListItem.TitleListItemEvent _lastRequestedAction;
 
@@ -117,7 +117,7 @@ namespace eLibrary
             this._frmAddNew = FormAddDownload.Instance;
 
             this._downloadsTable = DownloadsDataTable.getInstance("tdownloads", AppConfig.DataDirectory);
-            this._tilteDataTable = TitleDataTable.getInstance("ttitles", AppConfig.DataDirectory);
+            this._titleDataTable = TitleDataTable.getInstance("ttitles", AppConfig.DataDirectory);
             Logger.Log(this._downloadsTable.FileLocation);
 
             buttonAddNew.Click += OnButtonClick;
@@ -125,10 +125,10 @@ namespace eLibrary
             btnShowSettings.Click += OnButtonClick;
             btnShowAbout.Click += OnButtonClick;
 
-            this.labelNoData.Visible = (this._tilteDataTable.Rows.Count <= 0);
-            for (int i = 0; i < this._tilteDataTable.Rows.Count; i++)
+            this.labelNoData.Visible = (this._titleDataTable.Rows.Count <= 0);
+            for (int i = 0; i < this._titleDataTable.Rows.Count; i++)
             {
-                this.AddNewItem(this._tilteDataTable.Rows[i]);
+                this.AddNewItem(this._titleDataTable.Rows[i]);
             }
             this.SetSelectedMenuButton(this.btnShowLibrary);
             this.tabPageFeedback.Controls.Add(new FeedbackForm());
@@ -258,7 +258,7 @@ namespace eLibrary
         {
             if (MessageBox.Show("Are you sure you want to delete '" + tli.TitleName + "'?", "Confirm Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                DataRow row = this._tilteDataTable.FindRowById(tli.ID);
+                DataRow row = this._titleDataTable.FindRowById(tli.ID);
                 Logger.Log(tli.ID);
                 if (row != null)
                 {
@@ -268,8 +268,8 @@ namespace eLibrary
                         Directory.Delete(contentDir, true);
                     tli.Visible = false;                    
                     this.TitleListScreen.Controls.Remove(tli);
-                    this._tilteDataTable.Rows.Remove(row);
-                    this._tilteDataTable.flush();
+                    this._titleDataTable.Rows.Remove(row);
+                    this._titleDataTable.flush();
                     this.labelNoData.Visible = this.TitleListScreen.Controls.Count <= 2;
                 }
             }
@@ -289,11 +289,11 @@ namespace eLibrary
                     break;
 
                 case TitleListItem.TitleListItemEvent.TYPE_CHANGED:
-                    DataRow dr = this._tilteDataTable.FindRowById(tli.ID);
+                    DataRow dr = this._titleDataTable.FindRowById(tli.ID);
                     if (dr != null)
                     {
                         dr["state"] = tli.ItemType;
-                        this._tilteDataTable.flush();
+                        this._titleDataTable.flush();
                     }
                     break;
 
@@ -419,7 +419,7 @@ namespace eLibrary
                     DownloadInfo downloadInfo = DownloadInfo.DeserializeCreate(detailsQuery.MessageText);
                     if (downloadInfo != null)
                     {
-                        DataRow tableRow = this._tilteDataTable.NewRow();
+                        DataRow tableRow = this._titleDataTable.NewRow();
                         tableRow["titleName"] = downloadInfo.titleName;
                         tableRow["state"] = TitleListItem.TitleListItemType.DOWNLOAD;
                         tableRow["publisher"] = downloadInfo.publisher + ".\nDate added: " + DateTime.Now.ToString("dd/MM/yyyy");
@@ -427,8 +427,8 @@ namespace eLibrary
                         tableRow["titleId"] = downloadInfo.titleid;
                         tableRow["rootDir"] = downloadInfo.contentFolder;
                         tableRow["launchFile"] = downloadInfo.launchFile;
-                        this._tilteDataTable.Rows.Add(tableRow);
-                        this._tilteDataTable.flush();
+                        this._titleDataTable.Rows.Add(tableRow);
+                        this._titleDataTable.flush();
                         this.AddNewItem(tableRow, downloadInfo);
                     }
                     detailsQuery.Dispose();
