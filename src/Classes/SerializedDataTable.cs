@@ -95,7 +95,7 @@ namespace eLibrary.Classes
             }
         }
 
-        protected DataColumn idRow;
+        protected DataColumn idColumn;
         protected Boolean canAcceptChanges;
         protected Object lockObj;
 
@@ -112,11 +112,11 @@ namespace eLibrary.Classes
 
             // The auto-increment id column is added before createSchema, so it is always the first
             // column, and rows added without an id get the next number.
-            idRow                     = new DataColumn();
-            idRow.ColumnName          = "id";
-            idRow.DataType            = Type.GetType("System.Int32");
-            idRow.AutoIncrement       = true;
-            Columns.Add(idRow);
+            idColumn                  = new DataColumn();
+            idColumn.ColumnName       = "id";
+            idColumn.DataType         = Type.GetType("System.Int32");
+            idColumn.AutoIncrement    = true;
+            Columns.Add(idColumn);
 
             //schema defined in derived objecs
             createSchema();
