@@ -552,9 +552,9 @@ namespace eLibrary
         {
             Point pt = PointToScreen(e.Location);
             Point startpt = (Point)panelTitleBar.Tag;
-            Point delDelta = (Point) Tag;
-            delDelta.Offset(pt.X-startpt.X, pt.Y - startpt.Y);
-            Location=delDelta;
+            Point newLocation = (Point) Tag;
+            newLocation.Offset(pt.X-startpt.X, pt.Y - startpt.Y);
+            Location=newLocation;
         }
         private void panelTitleBar_MouseUp(object sender, MouseEventArgs e)
         {
