@@ -239,7 +239,7 @@ namespace eLibrary
             tli.ID = SerializedDataTable.CheckDbNull<int>(titleDataTableRow["ID"]);
             tli.DisplayText = SerializedDataTable.CheckDbNull<string>(titleDataTableRow["publisher"]);
             tli.TitleName = SerializedDataTable.CheckDbNull<string>(titleDataTableRow["titleName"]);
-            tli.ItemType = (TitleListItem.TitleListItemType)(SerializedDataTable.CheckDbNull<short>(titleDataTableRow["state"]) > 0 ? 1 : 0);
+            tli.ItemType = SerializedDataTable.CheckDbNull<short>(titleDataTableRow["state"]) > 0 ? TitleListItem.TitleListItemType.DOWNLOADED : TitleListItem.TitleListItemType.DOWNLOAD;
             tli.TitleId = SerializedDataTable.CheckDbNull<string>(titleDataTableRow["titleId"]);
             tli.TotalSize = SerializedDataTable.CheckDbNull<string>(titleDataTableRow["size"]);
             tli.RootDirectory = SerializedDataTable.CheckDbNull<string>(titleDataTableRow["rootDir"]);
