@@ -7,7 +7,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using eLibrary;
 using eLibrary.Classes;
 using LTR.IO;
 
